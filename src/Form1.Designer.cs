@@ -59,6 +59,7 @@ namespace sTermSchedule
             this.addTime.Size = new System.Drawing.Size(88, 20);
             this.addTime.TabIndex = 5;
             this.addTime.ValueChanged += new System.EventHandler(this.addTime_ValueChanged);
+            this.addTime.MouseUp += new System.Windows.Forms.MouseEventHandler(this.addTime_ValueChanged); // Mono raises no ValueChanged when the check box is clicked
             // 
             // addTextBox
             // 
@@ -132,6 +133,7 @@ namespace sTermSchedule
             this.addDate.Size = new System.Drawing.Size(136, 20);
             this.addDate.TabIndex = 4;
             this.addDate.ValueChanged += new System.EventHandler(this.addDate_ValueChanged);
+            this.addDate.MouseUp += new System.Windows.Forms.MouseEventHandler(this.addDate_ValueChanged); // Mono raises no ValueChanged when the check box is clicked
             // 
             // notifyIcon
             // 

@@ -107,11 +107,11 @@ namespace sTermSchedule
             else
                 if (addTime.Checked)
                 {
-                    timeString += DateTime.Now.ToString("yyyy\\/MM\\/dd  ");
                     int seconds=0;
-                    if (!ourSettings.allowSecondsCheck.Checked)
+                    if (ourSettings.allowSecondsCheck.Checked)
                         seconds = addTime.Value.Second;
                     DateTime onTime = DateTime.Now.Add(new TimeSpan(addTime.Value.Hour, addTime.Value.Minute, seconds));
+                    timeString += onTime.ToString("yyyy\\/MM\\/dd  ");
                     timeString += onTime.ToString("HH\\:mm");
                     if (ourSettings.allowSecondsCheck.Checked)
                         timeString += onTime.ToString("\\:ss");
@@ -151,7 +151,7 @@ namespace sTermSchedule
                 itemsListView.Items.Clear();
                 try
                 {
-                    string[] lines = System.IO.File.ReadAllLines("entries.txt", Encoding.ASCII);
+                    string[] lines = System.IO.File.ReadAllLines("entries.txt", Encoding.UTF8);
                     char[] splitChar = { Convert.ToChar("\t") };
                     foreach (String line in lines)
                     {
@@ -335,7 +335,7 @@ namespace sTermSchedule
             {
                 if (itemsListView.Items[i].SubItems[0].Text != "Anytime" && 
                     itemsListView.Items[i].ForeColor != System.Drawing.Color.Red &&
-                    itemsListView.Items[i].ForeColor != System.Drawing.Color.Orange)
+                    itemsListView.Items[i].ForeColor != System.Drawing.Color.DarkOrange)
                     displayLeft--;
                 DateTime timeCompare = new DateTime();
                 if (DateTime.TryParse(itemsListView.Items[i].SubItems[0].Text, out timeCompare))
