@@ -592,6 +592,9 @@ namespace sTermSchedule
                 }
             }
 
+            // The new entries are scheduled on the window's thread, where the timers run.
+            parentForm.BeginInvoke((Action)parentForm.refreshItems);
+
             // The connection is closed after one message and no reply is sent, so each message
             // needs its own connection.
             RemoveSocket(state);

@@ -345,10 +345,11 @@ public class JobTests
     public void Job14_BrowserExtensionMessagesAddEntries()
     {
         string longText = new string('x', 1500); // arrives in two reads of 1024 bytes
+        t.On(() => form.Hide()); // the extension adds entries while the program waits in the tray
         using (TcpClient client = new TcpClient("127.0.0.1", 11547))
         {
             byte[] message = Encoding.ASCII.GetBytes("AddEntry\tplain page\nAddEntry_at\tat page\t2030/01/02  03:04\n" +
-                "AddEntry_in\tin page\t90\nAddEntry_in\tbad minutes\tninety\nAddEntry_at\tno time\nAddEntry\t" + longText + "\n<END>");
+                "AddEntry_in\tin page\t90\nAddEntry_in\tin a moment\t0.05\nAddEntry_in\tbad minutes\tninety\nAddEntry_at\tno time\nAddEntry\t" + longText + "\n<END>");
             client.GetStream().Write(message, 0, message.Length);
         }
         Assert.True(t.Wait(() => { bool found = false; t.On(() => found = Find(longText) != null); return found; }));
@@ -360,6 +361,7 @@ public class JobTests
             Assert.Null(Find("bad minutes"));
             Assert.Null(Find("no time"));
         });
+        Assert.True(t.Wait(() => { bool due = false; t.On(() => due = Find("in a moment").ForeColor == Color.Red); return due; }), "the entry did not come due");
     }
 
     [Fact]
