@@ -375,19 +375,31 @@ public class JobTests
         Assert.True(t.Wait(() => { bool found = false; t.On(() => found = Find("from a second copy") != null); return found; }));
     }
 
-    [Fact]
-    public void Job16_DueSoundPlaysTheWavFileNamedInTheBox()
+    // Raises a due alert with the given sound box; true when the speaker stand-in gets samples.
+    bool DueAlertPlays(string soundBox)
     {
         FileInfo speaker = new FileInfo(Path.Combine(t.folder, "speaker.raw"));
         long before = speaker.Exists ? speaker.Length : 0;
         t.On(() =>
         {
-            form.ourSettings.soundOnDueBox.Text = Path.Combine(t.repo, "tests", "beep.wav");
+            form.ourSettings.soundOnDueBox.Text = soundBox;
             form.addItem("ring", At(-1));
             form.refreshItems();
             form.ourSettings.soundOnDueBox.Text = "";
         });
-        // The stand-in's file gets the samples once Mono releases the sound device.
-        Assert.True(t.Wait(() => { GC.Collect(); GC.WaitForPendingFinalizers(); speaker.Refresh(); return speaker.Exists && speaker.Length > before; }), "nothing was played");
+        // The stand-in's file gets the samples once the sound device is released.
+        return t.Wait(() => { GC.Collect(); GC.WaitForPendingFinalizers(); speaker.Refresh(); return speaker.Exists && speaker.Length > before; });
+    }
+
+    [Fact]
+    public void Job16_DueSoundPlaysTheWavFileNamedInTheBox()
+    {
+        Assert.True(DueAlertPlays(Path.Combine(t.repo, "tests", "beep.wav")), "nothing was played");
+    }
+
+    [Fact]
+    public void Job17_VocalizeSpeaksTheAlertWithEspeak()
+    {
+        Assert.True(DueAlertPlays("vocalize"), "nothing was spoken");
     }
 }
