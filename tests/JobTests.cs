@@ -97,7 +97,7 @@ public class JobTests
             t.Call("addDate_ValueChanged", EventArgs.Empty); // raised by the picker when its box is unchecked
             Assert.True(t.Field<Label>("timeFromNowLabel").Visible);
             Assert.Equal(TimeSpan.Zero, AddTime.Value.TimeOfDay);
-            AddTime.Value = new DateTime(1970, 1, 1, 23, 59, 0); // crosses midnight but in the first minute of a day
+            AddTime.Value = new DateTime(1970, 1, 1, 23, 59, 0); // crosses midnight unless it is now the first minute of a day
             AddTextBox.Text = "in a day";
             form.addItem();
             DateTime due = DateTime.Parse(Find("in a day").SubItems[0].Text);
@@ -244,8 +244,7 @@ public class JobTests
                 Assert.Equal(text == "lunch", AddDate.Checked);
                 Assert.Equal(text == "lunch", AddTime.Checked);
             }
-            t.Call("itemsListView_MouseDown", new MouseEventArgs(MouseButtons.Left, 1, Find("lunch").Bounds.X + 5, Find("lunch").Bounds.Y + 2, 0));
-            Assert.Equal(DateTime.Parse(at), AddTime.Value);
+            Assert.Equal(DateTime.Parse(at), AddTime.Value); // from "lunch"; "whenever" leaves it
         });
     }
 
