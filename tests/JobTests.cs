@@ -351,7 +351,7 @@ public class JobTests
                 "AddEntry_in\tin page\t90\nAddEntry_in\tin a moment\t0.05\nAddEntry_in\tbad minutes\tninety\nAddEntry_at\tno time\nAddEntry\t" + longText + "\n<END>");
             client.GetStream().Write(message, 0, message.Length);
         }
-        Assert.True(t.Wait(() => { bool found = false; t.On(() => found = Find(longText) != null); return found; }));
+        Assert.True(t.WaitOn(() => Find(longText) != null));
         t.On(() =>
         {
             Assert.Equal("Anytime", Find("plain page").SubItems[0].Text);
@@ -360,7 +360,7 @@ public class JobTests
             Assert.Null(Find("bad minutes"));
             Assert.Null(Find("no time"));
         });
-        Assert.True(t.Wait(() => { bool due = false; t.On(() => due = Find("in a moment").ForeColor == Color.Red); return due; }), "the entry did not come due");
+        Assert.True(t.WaitOn(() => Find("in a moment").ForeColor == Color.Red), "the entry did not come due");
     }
 
     [Fact]
@@ -371,7 +371,7 @@ public class JobTests
         start.WorkingDirectory = Directory.CreateDirectory(Path.Combine(t.folder, "second")).FullName;
         using (Process second = Process.Start(start))
             Assert.True(second.WaitForExit(60000), "the second copy did not close");
-        Assert.True(t.Wait(() => { bool found = false; t.On(() => found = Find("from a second copy") != null); return found; }));
+        Assert.True(t.WaitOn(() => Find("from a second copy") != null));
     }
 
     // Raises a due alert with the given sound box; true when the speaker stand-in gets samples.

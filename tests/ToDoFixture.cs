@@ -46,6 +46,12 @@ public class ToDoFixture : IDisposable
         return condition();
     }
 
+    // Waits for a condition read on the window's thread.
+    public bool WaitOn(Func<bool> condition)
+    {
+        return Wait(() => { bool met = false; On(() => met = condition()); return met; });
+    }
+
     // The designer's controls and the event handlers are private to Form1.
     public T Field<T>(string name)
     {
