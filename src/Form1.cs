@@ -67,7 +67,10 @@ namespace sTermSchedule
             // Subkeys under NDP are named like "v3.5" or "v4". They are matched by substring in
             // checkForDotNetVersion.
             RegistryKey installed_versions = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\NET Framework Setup\\NDP");
+            if (installed_versions == null)
+                return false;
             string[] version_names = installed_versions.GetSubKeyNames();
+            installed_versions.Close();
             foreach (string version_name in version_names)
                 if (version_name.Contains(version))
                     return true;
@@ -182,7 +185,7 @@ namespace sTermSchedule
                 {
                     TimeSpan difference = timeCompare - DateTime.Now;
                     if (difference.TotalMinutes < -1 * ourSettings.getDeleteAfter())
-                        itemsListView.Items.RemoveAt(i);
+                        itemsListView.Items.RemoveAt(i--); // the next entry moves up to i
                     else
                     {
                         // TimeSpan.ToString gives "[-][d.]hh:mm:ss[.fffffff]". Cutting at the last
@@ -720,9 +723,9 @@ namespace sTermSchedule
             System.Threading.Monitor.Exit(voiceQueue);
             try
             {
-                SpeechSynthesizer synth = new SpeechSynthesizer();
-                foreach (String sentence in toVocalize)
-                    synth.Speak(sentence);
+                using (SpeechSynthesizer synth = new SpeechSynthesizer())
+                    foreach (String sentence in toVocalize)
+                        synth.Speak(sentence);
             }
             catch (Exception ex)
             {

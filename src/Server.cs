@@ -76,6 +76,10 @@ namespace sTermSchedule
         // The parent form.
         public Form1 parentForm;
 
+        // The window thread's context, taken as Form1 creates the server, so the listener can
+        // close the form even before its window exists.
+        private SynchronizationContext uiContext = SynchronizationContext.Current;
+
         #region Constructors
         //////////////////////////////////////////////////////
         //
@@ -161,7 +165,7 @@ namespace sTermSchedule
         private void CheckSockets(Object eventState)
         {
             // stop timer
-            lostTimer.Change(Timeout.Infinite, Timeout.Infinite);
+            lostTimer?.Change(Timeout.Infinite, Timeout.Infinite);
 
             // The timer was stopped above so that a slow pass cannot overlap the next tick. The
             // finally block restarts it even if the pass throws.
@@ -203,8 +207,8 @@ namespace sTermSchedule
             }
             finally
             {
-                // restart timer
-                lostTimer.Change(timerTimeout, timerTimeout);
+                // restart timer, unless Stop has released it
+                lostTimer?.Change(timerTimeout, timerTimeout);
             }
         }
 
@@ -229,8 +233,8 @@ namespace sTermSchedule
 
             for (int i = 0; i < numThreads; ++i)
             {
-                // The listener sets threadEnd only on its failure path. A thread that has already
-                // ended is signalled here so the wait below does not stall.
+                // The listener sets threadEnd as it ends. A thread that has already ended is
+                // signalled here as well, so the wait below does not stall.
                 if (!serverThread[i].IsAlive)
                 {
                     threadEnd[i].Set();
@@ -247,6 +251,7 @@ namespace sTermSchedule
             // The listener waits on allDone until an accept completes. This throwaway connection
             // completes that accept, so the loop can see ShuttingDown and exit.
             closeClientSocket.Connect(endPoint);
+            closeClientSocket.Close();
             closeClientSocket = null;
 
             for (int i = 0; i < numThreads; ++i)
@@ -299,6 +304,7 @@ namespace sTermSchedule
                     // Wait until a connection is made before continuing.
                     allDone.WaitOne();
                 }
+                threadEnd[0].Set();
             }
             catch (System.Exception e)
             {
@@ -338,8 +344,9 @@ namespace sTermSchedule
 
                         // "<END>" tells the receiving side that the message is complete, and it
                         // then handles the whole buffer.
-                        byte[] byteData = Encoding.ASCII.GetBytes(msg + "\n<END>");
+                        byte[] byteData = Encoding.UTF8.GetBytes(msg + "\n<END>");
                         clientSocket.Send(byteData);
+                        clientSocket.Close();
                     }
 
                 }
@@ -354,8 +361,8 @@ namespace sTermSchedule
                 threadEnd[0].Set();
                 parentForm.terminate = true;
                 // Closing the parent form ends this copy whether or not any entries were
-                // forwarded.
-                parentForm.Close();
+                // forwarded. It is closed on its own thread, once that thread runs its window.
+                uiContext.Post(delegate { parentForm.Close(); }, null);
             }
         }
 
@@ -464,9 +471,9 @@ namespace sTermSchedule
                     lock (state)
                     {
                         sb = state.sb;
-                        // Chunks are decoded as ASCII and appended under the state lock, so the
+                        // Chunks are decoded as UTF-8 and appended under the state lock, so the
                         // builder keeps the full message across reads.
-                        sb.Append(Encoding.ASCII.GetString(state.buffer, 0, readLength));
+                        sb.Append(Encoding.UTF8.GetString(state.buffer, 0, readLength));
                     }
 
                     // Assign the concatenated data to string variable to be examined.
@@ -560,7 +567,7 @@ namespace sTermSchedule
                     // Lines with a different field count are skipped without notice.
                     if (splitat.Count() == 3)
                     {
-                        parentForm.addItem(splitat[1], splitat[2]);
+                        parentForm.BeginInvoke((Action<string, string>)parentForm.addItem, splitat[1], splitat[2]);
                     }
                 }
                 else if (message.ToLower().StartsWith("addentry_in"))
@@ -574,7 +581,7 @@ namespace sTermSchedule
                             // fractional. For example, "5" at 10:00 becomes 10:05. A value that
                             // does not convert drops only that entry.
                             time = DateTime.Now.AddMinutes(Convert.ToDouble(splitin[2]));
-                            parentForm.addItem(splitin[1], time.ToString());
+                            parentForm.BeginInvoke((Action<string, string>)parentForm.addItem, splitin[1], time.ToString());
                         }
                         catch (Exception e)
                         {
@@ -587,12 +594,13 @@ namespace sTermSchedule
                     if (splitter.Count() == 2)
                     {
                         // An entry with no time is added with an empty time string.
-                        parentForm.addItem(splitter[1], "");
+                        parentForm.BeginInvoke((Action<string, string>)parentForm.addItem, splitter[1], "");
                     }
                 }
             }
 
-            // The new entries are scheduled on the window's thread, where the timers run.
+            // The new entries are added and scheduled on the window's thread, where the list and
+            // the timers live.
             parentForm.BeginInvoke((Action)parentForm.refreshItems);
 
             // The connection is closed after one message and no reply is sent, so each message

@@ -4,8 +4,13 @@ using System.Diagnostics;
 
 namespace System.Speech.Synthesis
 {
-    public class SpeechSynthesizer
+    public class SpeechSynthesizer : IDisposable
     {
+        // Each Speak runs its own espeak-ng, so nothing is held between calls.
+        public void Dispose()
+        {
+        }
+
         public void Speak(string textToSpeak)
         {
             ProcessStartInfo start = new ProcessStartInfo("espeak-ng", "--stdin");

@@ -347,14 +347,14 @@ public class JobTests
         t.On(() => form.Hide()); // the extension adds entries while the program waits in the tray
         using (TcpClient client = new TcpClient("127.0.0.1", 11547))
         {
-            byte[] message = Encoding.ASCII.GetBytes("AddEntry\tplain page\nAddEntry_at\tat page\t2030/01/02  03:04\n" +
+            byte[] message = Encoding.UTF8.GetBytes("AddEntry\tplain café\nAddEntry_at\tat page\t2030/01/02  03:04\n" +
                 "AddEntry_in\tin page\t90\nAddEntry_in\tin a moment\t0.05\nAddEntry_in\tbad minutes\tninety\nAddEntry_at\tno time\nAddEntry\t" + longText + "\n<END>");
             client.GetStream().Write(message, 0, message.Length);
         }
         Assert.True(t.WaitOn(() => Find(longText) != null));
         t.On(() =>
         {
-            Assert.Equal("Anytime", Find("plain page").SubItems[0].Text);
+            Assert.Equal("Anytime", Find("plain café").SubItems[0].Text);
             Assert.Equal("2030/01/02  03:04", Find("at page").SubItems[0].Text);
             Assert.InRange((DateTime.Parse(Find("in page").SubItems[0].Text) - DateTime.Now).TotalMinutes, 88, 90);
             Assert.Null(Find("bad minutes"));
@@ -366,12 +366,12 @@ public class JobTests
     [Fact]
     public void Job15_SecondCopyHandsItsEntryToTheRunningOneAndCloses()
     {
-        ProcessStartInfo start = new ProcessStartInfo(Path.Combine(t.repo, "start.sh"), "AddEntry_in \"from a second copy\" 45");
+        ProcessStartInfo start = new ProcessStartInfo(Path.Combine(t.repo, "start.sh"), "AddEntry_in \"from a second copy, Zoë\" 45");
         start.UseShellExecute = false;
         start.WorkingDirectory = Directory.CreateDirectory(Path.Combine(t.folder, "second")).FullName;
         using (Process second = Process.Start(start))
             Assert.True(second.WaitForExit(60000), "the second copy did not close");
-        Assert.True(t.WaitOn(() => Find("from a second copy") != null));
+        Assert.True(t.WaitOn(() => Find("from a second copy, Zoë") != null));
     }
 
     // Raises a due alert with the given sound box; true when the speaker stand-in gets samples.

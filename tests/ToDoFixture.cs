@@ -20,6 +20,7 @@ public class ToDoFixture : IDisposable
         repo = AppDomain.CurrentDomain.BaseDirectory;
         while (!File.Exists(Path.Combine(repo, "start.sh")))
             repo = Path.GetDirectoryName(repo);
+        Control.CheckForIllegalCrossThreadCalls = true; // as under a debugger: a window touched from another thread throws
         folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "todo-tests-" + Guid.NewGuid())).FullName;
         Environment.CurrentDirectory = folder;
         ManualResetEvent shown = new ManualResetEvent(false);
