@@ -339,8 +339,7 @@ namespace sTermSchedule
                     if (msg.Length > 0)
                     {
                         Socket clientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.IP);
-                        // This port is fixed and is not taken from portNumber.
-                        clientSocket.Connect(new IPEndPoint(IPAddress.Loopback, 11547));
+                        clientSocket.Connect(new IPEndPoint(IPAddress.Loopback, portNumber));
 
                         // "<END>" tells the receiving side that the message is complete, and it
                         // then handles the whole buffer.
@@ -654,7 +653,7 @@ namespace sTermSchedule
             try
             {
                 // EndSend must be called to finish the asynchronous send. Failures are ignored.
-                int bytesSent = handlerSock.EndSend(ar);
+                handlerSock.EndSend(ar);
             }
             catch (Exception e)
             {
