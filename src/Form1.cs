@@ -155,7 +155,7 @@ namespace sTermSchedule
                 try
                 {
                     string[] lines = System.IO.File.ReadAllLines("entries.txt", Encoding.UTF8);
-                    char[] splitChar = { Convert.ToChar("\t") };
+                    char[] splitChar = { '\t' };
                     foreach (String line in lines)
                     {
                         // The extra tab and space add a third field to each "time<TAB>text" line,
@@ -193,10 +193,10 @@ namespace sTermSchedule
                         // no fraction there is no dot, so the whole string is kept. The leading
                         // "d." of multi-day spans comes before the seconds, so the last dot still
                         // marks the fraction.
-                        int indexAfterDot = difference.ToString().LastIndexOf(".");
-                        if (indexAfterDot == -1)
-                            indexAfterDot = difference.ToString().Length;
-                        itemsListView.Items[i].SubItems[2].Text = difference.ToString().Substring(0, indexAfterDot);
+                        int dotIndex = difference.ToString().LastIndexOf(".");
+                        if (dotIndex == -1)
+                            dotIndex = difference.ToString().Length;
+                        itemsListView.Items[i].SubItems[2].Text = difference.ToString().Substring(0, dotIndex);
                         // The colour acts as the "already announced" marker. An entry turns red
                         // once, and the alert, window restore and sound fire only on that
                         // transition, not on every refresh.
@@ -240,7 +240,7 @@ namespace sTermSchedule
 
             // Red plus orange shows the combined icon, red beats orange, and blue means nothing is
             // due or near.
-            if (flashYellowFlag && flashRedFlag!=false)
+            if (flashYellowFlag && flashRedFlag)
                 changeIcons(redYellowIcon);
             else
                 if (flashRedFlag)
